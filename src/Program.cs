@@ -1,5 +1,6 @@
 /*
- * Sets up logging and configuration, then builds the web host so its service provider can be used.
+ * Sets up logging and configuration, then builds the web host so its service provider can be used,
+ * and runs it once the checks below pass.
  * It resolves the registered IAPI, initializes it, runs two "specific" list queries with different
  * filters and checks the Backup/status response. Any failure in these steps is printed and then
  * rethrown.
@@ -66,6 +67,8 @@ public static class Program
             Console.Error.WriteLine($"An error occurred: {ex.Message}");
             throw new Exception($"RawGet error", ex);
         }
+
+        host.Run();
     }
 
     public static IHostBuilder

@@ -55,6 +55,8 @@ Startup
         // As a singleton, the instance Main initializes is the one shared by every consumer for
         // the host's lifetime.
         services.AddSingleton<IAPI, API>();
+
+        services.AddHealthChecks();
     }
 
     public void
